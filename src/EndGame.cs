@@ -65,7 +65,7 @@ public class EndGame : MonoBehaviour
 			{
 				Time.timeScale = 1;
 				Point.pt = 0;
-				RullNew.wheelAngle = 0;
+				Button.angle = 0;
 				VehicleControl.cont1 = false;
 				VehicleControl.cont2 = false;
 				VehicleControl.cont3 = false;			
@@ -85,7 +85,7 @@ public class EndGame : MonoBehaviour
 			{
 				Time.timeScale = 1;
 				Point.pt = 0;
-				RullNew.wheelAngle = 0;
+				Button.angle = 0;
 				VehicleControl.cont1 = false;
 				VehicleControl.cont2 = false;
 				VehicleControl.cont3 = false;
@@ -396,7 +396,7 @@ public class EndGame : MonoBehaviour
 				a = 0;
 				Time.timeScale = 1;
 				Point.pt = 0;
-				RullNew.wheelAngle = 0;
+				Button.angle = 0;
 				VehicleControl.cont1 = false;
 				VehicleControl.cont2 = false;
 				VehicleControl.cont3 = false;

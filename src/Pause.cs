@@ -160,7 +160,7 @@ public class Pause : MonoBehaviour {
 					Point.pt = 0.0f;
 				}
 				Point.pt = 0.0f;
-				RullNew.wheelAngle=0.0f;
+				Button.angle=0.0f;
 				// These statics survive scene loads, so round state is cleared by hand before
 				// reloading.
 				VehicleControl.cont1 =false;
@@ -196,7 +196,7 @@ public class Pause : MonoBehaviour {
 					Point.pt = 0.0f;
 				}
 				Point.pt = 0.0f;
-				RullNew.wheelAngle=0.0f;
+				Button.angle=0.0f;
 				VehicleControl.cont1 =false;
 				VehicleControl.cont2 =false;
 				VehicleControl.cont3 =false;

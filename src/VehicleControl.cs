@@ -857,9 +857,9 @@ public class VehicleControl : MonoBehaviour
                         }
                     }
                 }
-                // A wheel angle of 400 gives full lock. For example, -200 gives steer 0.5. No
-                // clamp is applied here.
-                this.steer = -RullNew.wheelAngle / 400f;
+                // A wheel angle of 400 gives full lock; turning the wheel clockwise steers right.
+                // For example, 200 gives steer 0.5. No clamp is applied here.
+                this.steer = Button.angle / 400f;
             }
 
             if (VehicleControl.sw == 2)
