@@ -648,10 +648,10 @@ public class VehicleControl : MonoBehaviour
                 }
             }
         }
-        // Above 120° the car is moving backwards. Drift is re-tested against the reversed heading,
-        // with its own thresholds of 35°/75 km/h, 17°/120 km/h and 20°/75 km/h. For example,
-        // heading 30 gives direct = 210.
-        if (Mathf.Abs(moveAngle - base.transform.eulerAngles.y) > 120f)
+        // More than 120° apart, the shorter way round the 0/360 seam, the car is moving backwards.
+        // Drift is re-tested against the reversed heading, with its own thresholds of 20°/75 km/h,
+        // 17°/120 km/h and 35°/35 km/h. For example, heading 30 gives direct = 210.
+        if (Mathf.Abs(moveAngle - base.transform.eulerAngles.y) > 120f && Mathf.Abs(moveAngle - base.transform.eulerAngles.y) < 240f)
         {
             Drift.dr = false;
             if (base.transform.eulerAngles.y >= 180f)
