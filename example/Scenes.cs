@@ -71,18 +71,12 @@ namespace Example
 			Text<Cost>("Cost");
 			Text<Pt>("Pt");
 			var platform = new GameObject("Platform");
-			var models = new GameObject[6];
-			for (int i = 0; i < 6; i++)
-			{
-				models[i] = new GameObject("vehicle" + (i + 1));
-				models[i].transform.parent = platform.transform;
-			}
-			menu.vehicle1 = models[0];
-			menu.vehicle2 = models[1];
-			menu.vehicle3 = models[2];
-			menu.vehicle4 = models[3];
-			menu.vehicle5 = models[4];
-			menu.vehicle6 = models[5];
+			menu.vehicle1 = Child("vehicle1", platform, Vector3.zero);
+			menu.vehicle2 = Child("vehicle2", platform, Vector3.zero);
+			menu.vehicle3 = Child("vehicle3", platform, Vector3.zero);
+			menu.vehicle4 = Child("vehicle4", platform, Vector3.zero);
+			menu.vehicle5 = Child("vehicle5", platform, Vector3.zero);
+			menu.vehicle6 = Child("vehicle6", platform, Vector3.zero);
 			new GameObject("CarRotation").AddComponent<CarRotation>().plane = platform;
 		}
 
@@ -112,7 +106,8 @@ namespace Example
 		static void Level()
 		{
 			var car = new GameObject("Car");
-			// On the road and not yet stuck; car 4's body sits lower than the others'.
+			// Below each car's stuck height (VehicleControl.f). Car 4's is -0.95, under the road
+			// height 0 that cars 4-6 keep, so car 4 starts low and its Out clock runs.
 			car.transform.position = new Vector3(0f, VehicleControl.car == 4 ? -1f : 0.2f, 0f);
 			car.AddComponent<Rigidbody>();
 			Sound(car);
