@@ -98,7 +98,8 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			Time.timeSinceLevelLoad += Time.deltaTime;
 
-			foreach (var b in Behaviours())
+			var all = Behaviours();
+			foreach (var b in all)
 			{
 				if (b.started || !Live(b))
 					continue;
@@ -108,12 +109,12 @@ namespace UnityEngine
 					coroutines.Add(new KeyValuePair<MonoBehaviour, IEnumerator>(b, routine));
 			}
 			if (Time.timeScale > 0f)
-				SendAll("FixedUpdate");
+				SendAll(all, "FixedUpdate");
 			var queued = triggers.ToArray();
 			triggers.Clear();
 			foreach (var t in queued)
 				t();
-			SendAll("Update");
+			SendAll(all, "Update");
 
 			foreach (var i in invokes.ToArray())
 			{
@@ -134,7 +135,7 @@ namespace UnityEngine
 			drawn.Clear();
 			GUI.tap = tap;
 			tap = null;
-			foreach (var b in Behaviours())
+			foreach (var b in all)
 			{
 				if (!Live(b))
 					continue;
@@ -176,9 +177,9 @@ namespace UnityEngine
 			return list;
 		}
 
-		static void SendAll(string message)
+		static void SendAll(List<MonoBehaviour> behaviours, string message)
 		{
-			foreach (var b in Behaviours())
+			foreach (var b in behaviours)
 				if (b.started && Live(b))
 					Send(b, message);
 		}
