@@ -198,6 +198,8 @@ namespace Example
 				var sound = o.GetComponent<AudioSource>();
 				if (sound != null)
 					s.AppendFormat("sound {0}: {1}, volume {2}, pitch {3}\n", o.name, sound.isPlaying ? "playing" : "paused", F(sound.volume), F(sound.pitch));
+				if (o.transform.parent != null && o.transform.parent.name == "Platform")
+					s.AppendFormat("model {0}, facing {1}\n", o.name, o.transform.eulerAngles);
 				var smoke = o.GetComponent<ParticleEmitter>();
 				if (smoke != null && o.transform.parent != null)
 					s.AppendFormat("smoke {0}: {1}\n", o.name, smoke.emit ? "on" : "off");
