@@ -19,9 +19,10 @@ public class Drift : MonoBehaviour
 		if(!dr)
 		{
 			drift = 0;
-			// While not drifting this sets CurrentPT.Pt to 0 every frame, so CurrentPT must bank
-			// its drift total on the same frame the drift ends.
-			CurrentPT.Pt = 0;
+			// While not drifting this sets CurrentPT.Pt to 0, but not while a drift total waits to
+			// be banked or a popup shows it, so the order Drift and CurrentPT update in doesn't matter.
+			if(!CurrentPT.sh && !CurrentPT.show)
+				CurrentPT.Pt = 0;
 		}
 		if(dr && !IsInvoking("f"))
 		{

@@ -24,6 +24,8 @@ public class RoundTests
 		Game.Do("velocity 0 0 30", "wait 1");
 		Assert.Equal(drifted + " PT", Game.Text("Point"));
 		Assert.Equal("", Game.Text("DriftTime"));
+		Game.Do("wait 5");
+		Assert.Equal("+" + drifted + " PT", Game.Text("CurrentPT"));
 	}
 
 	[Fact]
@@ -47,6 +49,7 @@ public class RoundTests
 		Level(1);
 		Game.Do("enter Trig1", "enter Trig2", "wait 10");
 		Assert.Equal("3000 PT", Game.Text("Point"));
+		Assert.Equal("+3000 PT", Game.Text("CurrentPT"));
 		Game.Do("enter Trig4", "enter Trig3", "enter Trig6", "enter Trig5", "wait 10");
 		Assert.Equal("18000 PT", Game.Text("Point"));
 		Game.Do("enter Trig2", "wait 1", "enter Trig1", "wait 10");
