@@ -127,10 +127,10 @@ public class Button : MonoBehaviour {
 						if(x0>=beganX && y0<beganY){	chB=4;  chM=4; 	beganAng=360-Mathf.Atan((x0-beganX)/(beganY-y0))*180/3.1415927f;}
 						if(x0<=beganX && y0<beganY){	chB=1; 	chM=1;	beganAng=Mathf.Atan((beganX-x0)/(beganY-y0))*180/3.1415927f;}
 						if(x0<=beganX && y0>beganY){	chB=2;	chM=2;  beganAng=180-Mathf.Atan((beganX-x0)/(y0-beganY))*180/3.1415927f;}
-						// Touches level with the centre get fixed angles because atan would divide
-						// by zero.
-						if(y0==beganY && x0<beganX){	beganAng=90;}
-						if(y0==beganY && x0>beganX){	beganAng=270;}
+						// Touches level with the centre get fixed angles and quadrant codes because
+						// atan would divide by zero.
+						if(y0==beganY && x0<beganX){	chB=2;	chM=2;	beganAng=90;}
+						if(y0==beganY && x0>beganX){	chB=3;	chM=3;	beganAng=270;}
 					}
 					if(gameObject.name=="Wheel" && touch.phase == TouchPhase.Moved){	
 						// Dragging farther than 0.3 of the screen width from the centre freezes
