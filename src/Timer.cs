@@ -100,6 +100,9 @@ public class Timer : MonoBehaviour {
 
 	void f()
 	{
+		// A tick that was already scheduled when the run failed or finished does not count.
+		if(EndGame.fail || EndGame.finish)
+			return;
 		ts--;
 		// Borrow a minute: 1:00 becomes 0:59.
 		if (ts < 0) 
