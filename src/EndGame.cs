@@ -120,172 +120,174 @@ public class EndGame : MonoBehaviour
 			if(a == 1)
 			{
 				score = 1;
+				// The rating counts all the seconds left, minutes included.
+				int secondsLeft = Timer.tm * 60 + Timer.ts;
 				switch(LevelMenu.Lvl)
 				{
 				case 1:
-					if(ConeCount.coneCount > 3 && Timer.ts > 4)
+					if(ConeCount.coneCount > 3 && secondsLeft > 4)
 					{
 						score = 2;
 					}
-					if(ConeCount.coneCount == 6 && Timer.ts > 5)
+					if(ConeCount.coneCount == 6 && secondsLeft > 5)
 					{
 						score = 3;
 					}
-					if(ConeCount.coneCount < 2 && Timer.ts < 3)
+					if(ConeCount.coneCount < 2 && secondsLeft < 3)
 					{
 						score = 0;
 					}
 					break;
 				case 2:
-					if(ConeCount.coneCount > 3 && Timer.ts > 5)
+					if(ConeCount.coneCount > 3 && secondsLeft > 5)
 					{
 						score = 2;
 					}
-					if(ConeCount.coneCount == 6 && Timer.ts > 6)
+					if(ConeCount.coneCount == 6 && secondsLeft > 6)
 					{
 						score = 3;
 					}
-					if(ConeCount.coneCount < 2 && Timer.ts < 3)
+					if(ConeCount.coneCount < 2 && secondsLeft < 3)
 					{
 						score = 0;
 					}
 					break;
 				case 3:
-					if(ConeCount.coneCount > 3 && Timer.ts > 6)
+					if(ConeCount.coneCount > 3 && secondsLeft > 6)
 					{
 						score = 2;
 					}
-					if(ConeCount.coneCount == 6 && Timer.ts > 10)
+					if(ConeCount.coneCount == 6 && secondsLeft > 10)
 					{
 						score = 3;
 					}
-					if(ConeCount.coneCount < 2 && Timer.ts < 4)
+					if(ConeCount.coneCount < 2 && secondsLeft < 4)
 					{
 						score = 0;
 					}
 					break;
 				case 4:
-					if(ConeCount.coneCount > 3 && Timer.ts > 4)
+					if(ConeCount.coneCount > 3 && secondsLeft > 4)
 					{
 						score = 2;
 					}
-					if(ConeCount.coneCount == 5 && Timer.ts > 5)
+					if(ConeCount.coneCount == 5 && secondsLeft > 5)
 					{
 						score = 3;
 					}
-					if(ConeCount.coneCount < 2 && Timer.ts < 3)
+					if(ConeCount.coneCount < 2 && secondsLeft < 3)
 					{
 						score = 0;
 					}
 					break;
 				case 5:
-					if(ConeCount.coneCount > 3 && Timer.ts > 8)
+					if(ConeCount.coneCount > 3 && secondsLeft > 8)
 					{
 						score = 2;
 					}
-					if(ConeCount.coneCount == 5 && Timer.ts > 10)
+					if(ConeCount.coneCount == 5 && secondsLeft > 10)
 					{
 						score = 3;
 					}
-					if(ConeCount.coneCount < 2 && Timer.ts < 3)
+					if(ConeCount.coneCount < 2 && secondsLeft < 3)
 					{
 						score = 0;
 					}
 					break;
 				case 6:
-					if(ConeCount.coneCount > 3 && Timer.ts > 10)
+					if(ConeCount.coneCount > 3 && secondsLeft > 10)
 					{
 						score = 2;
 					}
-					if(ConeCount.coneCount == 5 && Timer.ts > 16)
+					if(ConeCount.coneCount == 5 && secondsLeft > 16)
 					{
 						score = 3;
 					}
-					if(ConeCount.coneCount < 2 && Timer.ts < 4)
+					if(ConeCount.coneCount < 2 && secondsLeft < 4)
 					{
 						score = 0;
 					}		
 					break;
 				case 7:
-					if(ConeCount.coneCount > 3 && Timer.ts > 7)
+					if(ConeCount.coneCount > 3 && secondsLeft > 7)
 					{
 						score = 2;
 					}
-					if(ConeCount.coneCount == 5 && Timer.ts > 9)
+					if(ConeCount.coneCount == 5 && secondsLeft > 9)
 					{
 						score = 3;
 					}
-					if(ConeCount.coneCount < 2 && Timer.ts < 3)
+					if(ConeCount.coneCount < 2 && secondsLeft < 3)
 					{
 						score = 0;
 					}
 					break;
 				case 8:
-					if(ConeCount.coneCount > 3 && Timer.ts > 10)
+					if(ConeCount.coneCount > 3 && secondsLeft > 10)
 					{
 						score = 2;
 					}
-					if(ConeCount.coneCount == 5 && Timer.ts > 14)
+					if(ConeCount.coneCount == 5 && secondsLeft > 14)
 					{
 						score = 3;
 					}
-					if(ConeCount.coneCount < 2 && Timer.ts < 3)
+					if(ConeCount.coneCount < 2 && secondsLeft < 3)
 					{
 						score = 0;
 					}			
 					break;
 				case 9:
-					if(ConeCount.coneCount > 4 && Timer.ts > 15)
+					if(ConeCount.coneCount > 4 && secondsLeft > 15)
 					{
 						score = 2;
 					}
-					if(ConeCount.coneCount == 7 && Timer.ts > 20)
+					if(ConeCount.coneCount == 7 && secondsLeft > 20)
 					{
 						score = 3;
 					}
-					if(ConeCount.coneCount < 3 && Timer.ts < 6)
+					if(ConeCount.coneCount < 3 && secondsLeft < 6)
 					{
 						score = 0;
 					}			
 					break;
 				case 10:
-					if(ConeCount.coneCount > 3 && Timer.ts > 16)
+					if(ConeCount.coneCount > 3 && secondsLeft > 16)
 					{
 						score = 2;
 					}
-					if(ConeCount.coneCount == 6 && Timer.ts > 21)
+					if(ConeCount.coneCount == 6 && secondsLeft > 21)
 					{
 						score = 3;
 					}
-					if(ConeCount.coneCount < 2 && Timer.ts < 6)
+					if(ConeCount.coneCount < 2 && secondsLeft < 6)
 					{
 						score = 0;
 					}		
 					break;
 				case 11:
-					if(ConeCount.coneCount > 4 && Timer.ts > 15)
+					if(ConeCount.coneCount > 4 && secondsLeft > 15)
 					{
 						score = 2;
 					}
-					if(ConeCount.coneCount == 7 && Timer.ts > 23)
+					if(ConeCount.coneCount == 7 && secondsLeft > 23)
 					{
 						score = 3;
 					}
-					if(ConeCount.coneCount < 3 && Timer.ts < 8)
+					if(ConeCount.coneCount < 3 && secondsLeft < 8)
 					{
 						score = 0;
 					}	
 					break;
 				case 12:
-					if(ConeCount.coneCount > 4 && Timer.ts > 15)
+					if(ConeCount.coneCount > 4 && secondsLeft > 15)
 					{
 						score = 2;
 					}
-					if(ConeCount.coneCount == 7 && Timer.ts > 28)
+					if(ConeCount.coneCount == 7 && secondsLeft > 28)
 					{
 						score = 3;
 					}
-					if(ConeCount.coneCount < 3 && Timer.ts < 10)
+					if(ConeCount.coneCount < 3 && secondsLeft < 10)
 					{
 						score = 0;
 					}			

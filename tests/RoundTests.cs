@@ -91,12 +91,13 @@ public class RoundTests
 		Assert.Equal("4000 PT", Game.Text("Pt"));
 	}
 
-	static int Rate(int cones, int seconds, int access)
+	static int Rate(int cones, int seconds, int access, int level = 1)
 	{
-		Level(1, "driftAccess int " + access);
+		Level(level, "driftAccess int " + access);
 		Game.Do("enter Cont1", "enter Cont2", "enter Cont3");
 		ConeCount.coneCount = cones;
-		Timer.ts = seconds;
+		Timer.tm = seconds / 60;
+		Timer.ts = seconds % 60;
 		Game.Do("enter Finish", "wait 1");
 		return EndGame.score;
 	}
@@ -113,6 +114,8 @@ public class RoundTests
 		Assert.Equal(0, Rate(1, 2, 1));
 		Assert.Equal(3, Rate(6, 6, 3));
 		Assert.Equal(3, EndGame.access);
+		Assert.Equal(3, Rate(5, 62, 6, 6));
+		Assert.Equal(7, EndGame.access);
 	}
 
 	[Fact]
