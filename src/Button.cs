@@ -123,10 +123,10 @@ public class Button : MonoBehaviour {
 						angle0 = angle;					
 						// Angle runs clockwise from straight up, from 0 to 360. Quadrant codes: 1
 						// up-right, 2 down-right, 3 down-left, 4 up-left.
-						if(x0>=beganX && y0>beganY){	chB=3;  chM=3;	beganAng=Mathf.Atan((x0-beganX)/(y0-beganY))*180/3.1415927f+180;}
-						if(x0>=beganX && y0<beganY){	chB=4;  chM=4; 	beganAng=360-Mathf.Atan((x0-beganX)/(beganY-y0))*180/3.1415927f;}
-						if(x0<=beganX && y0<beganY){	chB=1; 	chM=1;	beganAng=Mathf.Atan((beganX-x0)/(beganY-y0))*180/3.1415927f;}
-						if(x0<=beganX && y0>beganY){	chB=2;	chM=2;  beganAng=180-Mathf.Atan((beganX-x0)/(y0-beganY))*180/3.1415927f;}
+						if(x0>=beganX && y0>beganY){	chB=3;  chM=3;	beganAng=Mathf.Atan((x0-beganX)/(y0-beganY))*180/Mathf.PI+180;}
+						if(x0>=beganX && y0<beganY){	chB=4;  chM=4; 	beganAng=360-Mathf.Atan((x0-beganX)/(beganY-y0))*180/Mathf.PI;}
+						if(x0<=beganX && y0<beganY){	chB=1; 	chM=1;	beganAng=Mathf.Atan((beganX-x0)/(beganY-y0))*180/Mathf.PI;}
+						if(x0<=beganX && y0>beganY){	chB=2;	chM=2;  beganAng=180-Mathf.Atan((beganX-x0)/(y0-beganY))*180/Mathf.PI;}
 						// Touches level with the centre get fixed angles and quadrant codes because
 						// atan would divide by zero.
 						if(y0==beganY && x0<beganX){	chB=2;	chM=2;	beganAng=90;}
@@ -146,14 +146,14 @@ public class Button : MonoBehaviour {
 							// 0/360 seam. Example: starting at 350 in quadrant 4 and dragging
 							// clockwise to 10 in quadrant 1 gives 370, a turn of +20.
 							if(x0>=movedX && y0>movedY ){ if(chM==4 && chB==4){direc=-1;} if(chM==2 && chB==2){direc=1;}
-								movedAng=Mathf.Atan((x0-movedX)/(y0-movedY))*180/3.1415927f+180;
+								movedAng=Mathf.Atan((x0-movedX)/(y0-movedY))*180/Mathf.PI+180;
 								if(chB==3 && movedAng>beganAng){ direc=1; } if(chB==3 && movedAng<beganAng){ direc=-1; }
 								if(chB==1 && direc==-1) movedAng-=360;
 								if(chB==2 && direc==-1) movedAng-=360;
 								if(chB==4 && direc==1) movedAng+=360;		chM=3;				
 							}
 							if(x0>=movedX && y0<movedY ){ if(chM==1 && chB==1){direc=-1;}  if(chM==3 && chB==3){direc=1;}
-								movedAng=360-Mathf.Atan((x0-movedX)/(movedY-y0))*180/3.1415927f;
+								movedAng=360-Mathf.Atan((x0-movedX)/(movedY-y0))*180/Mathf.PI;
 								if(chB==4 && movedAng>beganAng){ direc=1; } if(chB==4 && movedAng<beganAng){ direc=-1; }
 
 if(chB==1 && direc==-1) movedAng-=360;
@@ -162,7 +162,7 @@ if(chB==3 && direc==-1) movedAng-=360;
 								chM=4;
 							}
 							if(x0<=movedX && y0<movedY ){ if(chM==2 && chB==2){direc=-1;} if(chM==4 && chB==4){direc=1;}
-								movedAng=Mathf.Atan((movedX-x0)/(movedY-y0))*180/3.1415927f;
+								movedAng=Mathf.Atan((movedX-x0)/(movedY-y0))*180/Mathf.PI;
 								if(chB==1 && movedAng>beganAng){ direc=1; } if(chB==1 && movedAng<beganAng){ direc=-1; }
 
 if(chB==2 && direc==1){movedAng+=360;}
@@ -171,7 +171,7 @@ if(chB==4 && direc==1){movedAng+=360;}
 								chM=1;
 							}
 							if(x0<=movedX && y0>movedY ){ if(chM==3 && chB==3){direc=-1;} if(chM==1 && chB==1){direc=1;}
-								movedAng=180-Mathf.Atan((movedX-x0)/(y0-movedY))*180/3.1415927f;
+								movedAng=180-Mathf.Atan((movedX-x0)/(y0-movedY))*180/Mathf.PI;
 								if(chB==2 && movedAng>beganAng){ direc=1; } if(chB==2 && movedAng<beganAng){ direc=-1; }
 if(chB==1 && direc==-1){movedAng-=360;}
 

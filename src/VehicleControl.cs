@@ -572,7 +572,7 @@ public class VehicleControl : MonoBehaviour
         float dirX = base.rigidbody.velocity.x / flatSpeed;
         // Heading of motion in degrees, with 0 along +Z and 90 along +X, matching eulerAngles.y.
         // Negative results are mapped into 0..360, so -30 becomes 330.
-        float moveAngle = Mathf.Atan2(dirX, base.rigidbody.velocity.z / flatSpeed) * 180f / 3.1415927f;
+        float moveAngle = Mathf.Atan2(dirX, base.rigidbody.velocity.z / flatSpeed) * 180f / Mathf.PI;
         if (moveAngle < 0f)
         {
             moveAngle = 360f - Mathf.Abs(moveAngle);

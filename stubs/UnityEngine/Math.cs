@@ -7,6 +7,8 @@ namespace UnityEngine
 {
 	public static class Mathf
 	{
+		public const float PI = 3.14159274f;
+
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Atan(float f) { return (float)Math.Atan(f); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
@@ -194,7 +196,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>How far this matrix turns the screen plane, in degrees (clockwise on screen).</summary>
-		public float angle { get { return Mathf.Atan2(this[1, 0], this[0, 0]) * 180f / (float)Math.PI; } }
+		public float angle { get { return Mathf.Atan2(this[1, 0], this[0, 0]) * 180f / Mathf.PI; } }
 	}
 
 	public struct Rect

@@ -1,7 +1,5 @@
 // Stand-in for Unity's engine, not Unity itself. Physics is not rebuilt: the host sets the car's
 // velocity, position and rotation; wheels stand on flat ground and roll without slip.
-using System;
-
 namespace UnityEngine
 {
 	public class Rigidbody : Component
@@ -57,7 +55,7 @@ namespace UnityEngine
 				{
 					var body = t.GetComponent<Rigidbody>();
 					if (body != null)
-						return Vector3.Dot(body.velocity, t.forward) / (2f * (float)Math.PI * radius) * 60f;
+						return Vector3.Dot(body.velocity, t.forward) / (2f * Mathf.PI * radius) * 60f;
 				}
 				return 0f;
 			}
