@@ -26,8 +26,8 @@ public class Button : MonoBehaviour {
 	private float beganYg;
 	private float movedXg;
 	private float movedYg;
-	private int chB;
-	private int chM;
+	private int beganQuadrant;
+	private int movedQuadrant;
 	private int direc;
 	private float distanceM;
 	private float distanceT;
@@ -123,14 +123,14 @@ public class Button : MonoBehaviour {
 						angle0 = angle;					
 						// Angle runs clockwise from straight up, from 0 to 360. Quadrant codes: 1
 						// up-right, 2 down-right, 3 down-left, 4 up-left.
-						if(x0>=beganX && y0>beganY){	chB=3;  chM=3;	beganAng=Mathf.Atan((x0-beganX)/(y0-beganY))*180/Mathf.PI+180;}
-						if(x0>=beganX && y0<beganY){	chB=4;  chM=4; 	beganAng=360-Mathf.Atan((x0-beganX)/(beganY-y0))*180/Mathf.PI;}
-						if(x0<=beganX && y0<beganY){	chB=1; 	chM=1;	beganAng=Mathf.Atan((beganX-x0)/(beganY-y0))*180/Mathf.PI;}
-						if(x0<=beganX && y0>beganY){	chB=2;	chM=2;  beganAng=180-Mathf.Atan((beganX-x0)/(y0-beganY))*180/Mathf.PI;}
+						if(x0>=beganX && y0>beganY){	beganQuadrant=3;  movedQuadrant=3;	beganAng=Mathf.Atan((x0-beganX)/(y0-beganY))*180/Mathf.PI+180;}
+						if(x0>=beganX && y0<beganY){	beganQuadrant=4;  movedQuadrant=4; 	beganAng=360-Mathf.Atan((x0-beganX)/(beganY-y0))*180/Mathf.PI;}
+						if(x0<=beganX && y0<beganY){	beganQuadrant=1; 	movedQuadrant=1;	beganAng=Mathf.Atan((beganX-x0)/(beganY-y0))*180/Mathf.PI;}
+						if(x0<=beganX && y0>beganY){	beganQuadrant=2;	movedQuadrant=2;  beganAng=180-Mathf.Atan((beganX-x0)/(y0-beganY))*180/Mathf.PI;}
 						// Touches level with the centre get fixed angles and quadrant codes because
 						// atan would divide by zero.
-						if(y0==beganY && x0<beganX){	chB=2;	chM=2;	beganAng=90;}
-						if(y0==beganY && x0>beganX){	chB=3;	chM=3;	beganAng=270;}
+						if(y0==beganY && x0<beganX){	beganQuadrant=2;	movedQuadrant=2;	beganAng=90;}
+						if(y0==beganY && x0>beganX){	beganQuadrant=3;	movedQuadrant=3;	beganAng=270;}
 					}
 					if(gameObject.name=="Wheel" && touch.phase == TouchPhase.Moved){	
 						// Dragging farther than 0.3 of the screen width from the centre freezes
@@ -141,43 +141,43 @@ public class Button : MonoBehaviour {
 						if(moveT==true){	
 							movedX = touch.position.x;
 							movedY = touch.position.y;														
-							// chM records the last quadrant. Crossing between quadrants sets
+							// movedQuadrant records the last quadrant. Crossing between quadrants sets
 							// direc, and the 360-degree shifts keep movedAng continuous across the
 							// 0/360 seam. Example: starting at 350 in quadrant 4 and dragging
 							// clockwise to 10 in quadrant 1 gives 370, a turn of +20.
-							if(x0>=movedX && y0>movedY ){ if(chM==4 && chB==4){direc=-1;} if(chM==2 && chB==2){direc=1;}
+							if(x0>=movedX && y0>movedY ){ if(movedQuadrant==4 && beganQuadrant==4){direc=-1;} if(movedQuadrant==2 && beganQuadrant==2){direc=1;}
 								movedAng=Mathf.Atan((x0-movedX)/(y0-movedY))*180/Mathf.PI+180;
-								if(chB==3 && movedAng>beganAng){ direc=1; } if(chB==3 && movedAng<beganAng){ direc=-1; }
-								if(chB==1 && direc==-1) movedAng-=360;
-								if(chB==2 && direc==-1) movedAng-=360;
-								if(chB==4 && direc==1) movedAng+=360;		chM=3;				
+								if(beganQuadrant==3 && movedAng>beganAng){ direc=1; } if(beganQuadrant==3 && movedAng<beganAng){ direc=-1; }
+								if(beganQuadrant==1 && direc==-1) movedAng-=360;
+								if(beganQuadrant==2 && direc==-1) movedAng-=360;
+								if(beganQuadrant==4 && direc==1) movedAng+=360;		movedQuadrant=3;				
 							}
-							if(x0>=movedX && y0<movedY ){ if(chM==1 && chB==1){direc=-1;}  if(chM==3 && chB==3){direc=1;}
+							if(x0>=movedX && y0<movedY ){ if(movedQuadrant==1 && beganQuadrant==1){direc=-1;}  if(movedQuadrant==3 && beganQuadrant==3){direc=1;}
 								movedAng=360-Mathf.Atan((x0-movedX)/(movedY-y0))*180/Mathf.PI;
-								if(chB==4 && movedAng>beganAng){ direc=1; } if(chB==4 && movedAng<beganAng){ direc=-1; }
+								if(beganQuadrant==4 && movedAng>beganAng){ direc=1; } if(beganQuadrant==4 && movedAng<beganAng){ direc=-1; }
 
-if(chB==1 && direc==-1) movedAng-=360;
-if(chB==2 && direc==-1) movedAng-=360;
-if(chB==3 && direc==-1) movedAng-=360;
-								chM=4;
+if(beganQuadrant==1 && direc==-1) movedAng-=360;
+if(beganQuadrant==2 && direc==-1) movedAng-=360;
+if(beganQuadrant==3 && direc==-1) movedAng-=360;
+								movedQuadrant=4;
 							}
-							if(x0<=movedX && y0<movedY ){ if(chM==2 && chB==2){direc=-1;} if(chM==4 && chB==4){direc=1;}
+							if(x0<=movedX && y0<movedY ){ if(movedQuadrant==2 && beganQuadrant==2){direc=-1;} if(movedQuadrant==4 && beganQuadrant==4){direc=1;}
 								movedAng=Mathf.Atan((movedX-x0)/(movedY-y0))*180/Mathf.PI;
-								if(chB==1 && movedAng>beganAng){ direc=1; } if(chB==1 && movedAng<beganAng){ direc=-1; }
+								if(beganQuadrant==1 && movedAng>beganAng){ direc=1; } if(beganQuadrant==1 && movedAng<beganAng){ direc=-1; }
 
-if(chB==2 && direc==1){movedAng+=360;}
-if(chB==3 && direc==1){movedAng+=360;}
-if(chB==4 && direc==1){movedAng+=360;}
-								chM=1;
+if(beganQuadrant==2 && direc==1){movedAng+=360;}
+if(beganQuadrant==3 && direc==1){movedAng+=360;}
+if(beganQuadrant==4 && direc==1){movedAng+=360;}
+								movedQuadrant=1;
 							}
-							if(x0<=movedX && y0>movedY ){ if(chM==3 && chB==3){direc=-1;} if(chM==1 && chB==1){direc=1;}
+							if(x0<=movedX && y0>movedY ){ if(movedQuadrant==3 && beganQuadrant==3){direc=-1;} if(movedQuadrant==1 && beganQuadrant==1){direc=1;}
 								movedAng=180-Mathf.Atan((movedX-x0)/(y0-movedY))*180/Mathf.PI;
-								if(chB==2 && movedAng>beganAng){ direc=1; } if(chB==2 && movedAng<beganAng){ direc=-1; }
-if(chB==1 && direc==-1){movedAng-=360;}
+								if(beganQuadrant==2 && movedAng>beganAng){ direc=1; } if(beganQuadrant==2 && movedAng<beganAng){ direc=-1; }
+if(beganQuadrant==1 && direc==-1){movedAng-=360;}
 
-if(chB==3 && direc==1){movedAng+=360;}
-if(chB==4 && direc==1){movedAng+=360;}
-								chM=2;
+if(beganQuadrant==3 && direc==1){movedAng+=360;}
+if(beganQuadrant==4 && direc==1){movedAng+=360;}
+								movedQuadrant=2;
 							}
 							// Relative to the angle at grab time, so a new grab continues from the
 							// current rotation instead of snapping.
@@ -304,8 +304,8 @@ if(chB==4 && direc==1){movedAng+=360;}
 		Vector3 temp = transform.localScale;
 		// Size scales with the mean of width and height: on 1280x720 that is 1000, so a localScale
 		// x of 0.1 gives 100 pixels.
-		float MediumToMake = (Screen.width+Screen.height)/2.0f;
-		return new Vector2(MediumToMake*temp.x, MediumToMake*temp.y);
+		float meanScreenSide = (Screen.width+Screen.height)/2.0f;
+		return new Vector2(meanScreenSide*temp.x, meanScreenSide*temp.y);
 	}
 	
 	/// <summary>
