@@ -11,7 +11,7 @@ public class CurrentPT : MonoBehaviour
 	private float pt;
 	private float delta = 1f;
 	public static bool show;
-	public static bool sh;
+	public static bool driftCounting;
 
 	void Start () 
 	{
@@ -64,11 +64,11 @@ public class CurrentPT : MonoBehaviour
 		{
 			// Pt is reset only on the first frame of a drift, so points left over from an earlier
 			// popup don't carry into the new drift.
-			if(!sh)
+			if(!driftCounting)
 			{
 				Pt = 0;
 			}
-			sh = true;
+			driftCounting = true;
 
 			// Only one f is queued at a time, so the drift count rises about once per frame, not
 			// once per Update call stacked up.
@@ -79,12 +79,12 @@ public class CurrentPT : MonoBehaviour
 		}
 
 		//если перестал дрифтить пишет сколько набрал
-		if(!Drift.dr && sh)
+		if(!Drift.dr && driftCounting)
 		{
 			// The drift total is banked once, on the frame the drift ends, and the growth step
 			// goes back to 1.
 			Point.pt += Pt;
-			sh = false;
+			driftCounting = false;
 			delta = 1;
 			show = true;
 

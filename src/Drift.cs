@@ -21,7 +21,7 @@ public class Drift : MonoBehaviour
 			drift = 0;
 			// While not drifting this sets CurrentPT.Pt to 0, but not while a drift total waits to
 			// be banked or a popup shows it, so the order Drift and CurrentPT update in doesn't matter.
-			if(!CurrentPT.sh && !CurrentPT.show)
+			if(!CurrentPT.driftCounting && !CurrentPT.show)
 				CurrentPT.Pt = 0;
 		}
 		if(dr && !IsInvoking("f"))

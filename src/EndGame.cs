@@ -9,7 +9,7 @@ public class EndGame : MonoBehaviour
 	public static bool fail;
 	public static bool finish;
 	public static int score;
-	public static int a;
+	public static int guiCallsSinceFinish;
 
 	/// <summary>
 	/// Stands for the highest unlocked level; a level N button works only when this is above N
@@ -71,7 +71,7 @@ public class EndGame : MonoBehaviour
 				VehicleControl.cont3 = false;			
 				finish = false;
 				fail = false;
-				CurrentPT.sh = false;
+				CurrentPT.driftCounting = false;
 				CurrentPT.show = false;
 				CurrentPT.Pt = 0;
 				ConeCount.coneCount = 1;
@@ -91,7 +91,7 @@ public class EndGame : MonoBehaviour
 				VehicleControl.cont3 = false;
 				finish = false;
 				fail = false;		
-				CurrentPT.sh = false;
+				CurrentPT.driftCounting = false;
 				CurrentPT.show = false;
 				CurrentPT.Pt = 0;
 				ConeCount.coneCount = 1;
@@ -106,10 +106,10 @@ public class EndGame : MonoBehaviour
 			Drift.dr = false;
 			// Counts OnGUI calls since the finish; it is used to run the rating once and the save
 			// once.
-			a ++;
+			guiCallsSinceFinish ++;
 			
 			//сохранение
-			if(a == 6)
+			if(guiCallsSinceFinish == 6)
 			{
 				Pt.totalPt += Point.pt;
 				PlayerPrefs.SetFloat("dPt", Pt.totalPt);
@@ -117,7 +117,7 @@ public class EndGame : MonoBehaviour
 			}
 
 			//выбор состояния
-			if(a == 1)
+			if(guiCallsSinceFinish == 1)
 			{
 				score = 1;
 				// The rating counts all the seconds left, minutes included.
@@ -395,7 +395,7 @@ public class EndGame : MonoBehaviour
 			if(GUI.Button(new Rect(fX - fWidth / 2, fY, fWidth,fHeight), string.Empty, stMainMenu))
 			{
 				// Resets the OnGUI call counter so the next finish rates and saves again.
-				a = 0;
+				guiCallsSinceFinish = 0;
 				Time.timeScale = 1;
 				Point.pt = 0;
 				Button.angle = 0;
@@ -404,7 +404,7 @@ public class EndGame : MonoBehaviour
 				VehicleControl.cont3 = false;
 				finish = false;
 				fail = false;
-				CurrentPT.sh = false;
+				CurrentPT.driftCounting = false;
 				CurrentPT.show = false;
 				CurrentPT.Pt = 0;
 

@@ -307,14 +307,14 @@ public class Menu : MonoBehaviour {
 	/// </summary>
 	public static void loadDisplayAd(){
 		
-		int flashing;
+		int counter;
 		
 		if (PlayerPrefs.HasKey ("Leadbolt"))
-			flashing = PlayerPrefs.GetInt ("Leadbolt");
-		else flashing = 1;
+			counter = PlayerPrefs.GetInt ("Leadbolt");
+		else counter = 1;
 		
 		
-		switch (flashing)
+		switch (counter)
 		{
 		case 1:	
 			PlayerPrefs.SetInt ("Leadbolt", 2);

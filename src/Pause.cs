@@ -46,7 +46,7 @@ public class Pause : MonoBehaviour {
 	private float fWidth;
 	private float fHeight;
 	private bool resume;
-	private bool k;
+	private bool pauseButtonPressed;
 	
 	private GUIStyle stResume = new GUIStyle();
 	private GUIStyle stMusicOn = new GUIStyle();
@@ -88,12 +88,12 @@ public class Pause : MonoBehaviour {
 		// The on-screen button only opens the menu. While paused, resuming needs Escape or the
 		// Resume button.
 		if (!pause)
-			if (p.IsDownPressed()) k = true;
+			if (p.IsDownPressed()) pauseButtonPressed = true;
 		
 		
 		// resume is set in OnGUI and handled on the next Update. Because pause is still true, it
 		// takes the resume branch.
-		if (Input.GetKeyDown(KeyCode.Escape) || k || resume) {	
+		if (Input.GetKeyDown(KeyCode.Escape) || pauseButtonPressed || resume) {	
 			if (!pause) {
 				// timeScale does not stop AudioSources, so each one is paused by hand.
 				Time.timeScale = 0.0f;	
@@ -107,7 +107,7 @@ public class Pause : MonoBehaviour {
 				audioMusic.audio.Pause();
 				
 				pause = true;	
-				k = false;
+				pauseButtonPressed = false;
 				Menu.loadDisplayAd();
 			} 
 			else {
@@ -168,11 +168,11 @@ public class Pause : MonoBehaviour {
 				VehicleControl.cont3 =false;
 				EndGame.finish=false;
 				EndGame.fail= false;
-				EndGame.a=0;
+				EndGame.guiCallsSinceFinish=0;
 				pause = false;
 				resume = false;
-				k = false;
-				CurrentPT.sh = false;
+				pauseButtonPressed = false;
+				CurrentPT.driftCounting = false;
 				CurrentPT.show = false;
 				CurrentPT.Pt = 0;
 				// Scene 5 is the scene MenuFree loads for play.
@@ -202,11 +202,11 @@ public class Pause : MonoBehaviour {
 				VehicleControl.cont3 =false;
 				EndGame.finish=false;
 				EndGame.fail= false;
-				EndGame.a=0;
+				EndGame.guiCallsSinceFinish=0;
 				pause = false;
 				resume = false;
-				k = false;
-				CurrentPT.sh = false;
+				pauseButtonPressed = false;
+				CurrentPT.driftCounting = false;
 				CurrentPT.show = false;
 				CurrentPT.Pt = 0;
 				Application.LoadLevel(0);

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class PoliceFlashing : MonoBehaviour {
 	
-	bool i;
+	bool redOn;
 	
 	void Start () {
 		
@@ -25,7 +25,7 @@ public class PoliceFlashing : MonoBehaviour {
 		}
 		
 		// d toggles every 0.3 s of scaled time, so the flashing stops while paused. Each object
-		// has its own i, and both start false.
+		// has its own redOn, and both start false.
 		if (!IsInvoking("d"))
 			Invoke ("d",0.3f);
 		
@@ -64,12 +64,12 @@ public class PoliceFlashing : MonoBehaviour {
 	}
 	
 	void d() { 
-		if (i) 
-			i = false;
+		if (redOn) 
+			redOn = false;
 		else 
-			i = true;
+			redOn = true;
 		
-		if (i) {
+		if (redOn) {
 			if (this.gameObject.name == "Redlight")
 				light.intensity = 8.0f;
 			if (this.gameObject.name == "Bluelight")
