@@ -52,14 +52,14 @@ public class VehicleControl : MonoBehaviour
     /// </summary>
     public static int car = 1;
 
-    private bool brake2;
+    private bool brakeButtonPressed;
 
     private AudioSource source;
 
     public static int swCam;
 
-    private float direct;
-    private float y;
+    private float reversedHeading;
+    private float roadHeight;
 
     public Camera camera1;
     public Camera camera2;
@@ -193,7 +193,7 @@ public class VehicleControl : MonoBehaviour
 
     private float curRotation;
 
-    private float brackF;
+    private float brakeIntensity;
 
     /// <summary>
     /// Order is fixed as 0 FR, 1 FL, 2 BR, 3 BL. Front/rear checks compare against these slots, and
@@ -236,17 +236,17 @@ public class VehicleControl : MonoBehaviour
             throw new Exception("wheel not connected to script!");
         }
         VehicleControl.WheelData result = new VehicleControl.WheelData();
-        GameObject gameObject = new GameObject("WheelCollider");
-        gameObject.transform.parent = base.transform;
-        gameObject.transform.position = wheel.position;
-        gameObject.transform.eulerAngles = base.transform.eulerAngles;
+        GameObject colliderObject = new GameObject("WheelCollider");
+        colliderObject.transform.parent = base.transform;
+        colliderObject.transform.position = wheel.position;
+        colliderObject.transform.eulerAngles = base.transform.eulerAngles;
         // The incoming curY is replaced by the wheel's own local height. That height is the
         // highest the visual wheel may rise later.
         curY = wheel.transform.localPosition.y;
         // A temporary collider on the mesh gets its radius sized by Unity. The radius is copied
         // before the temporary collider is destroyed.
         wheel.transform.gameObject.AddComponent<WheelCollider>();
-        WheelCollider wheelCollider = (WheelCollider)gameObject.AddComponent(typeof(WheelCollider));
+        WheelCollider wheelCollider = (WheelCollider)colliderObject.AddComponent(typeof(WheelCollider));
         wheelCollider.transform.localScale = wheel.transform.localScale;
         wheelCollider.radius = wheel.transform.GetComponent<WheelCollider>().radius;
         // Destroy takes effect at the end of the frame, so the radius has to be read first.
@@ -254,10 +254,10 @@ public class VehicleControl : MonoBehaviour
         wheelCollider.motorTorque = 0f;
         result.transform = wheel;
         result.curY = curY;
-        result.go = gameObject;
+        result.go = colliderObject;
         result.col = wheelCollider;
         // Used while the wheel is airborne, to hang it suspensionDistance below this point.
-        result.startPos = gameObject.transform.localPosition;
+        result.startPos = colliderObject.transform.localPosition;
         result.maxSteer = maxSteer;
         result.motor = motor;
         return result;
@@ -369,19 +369,19 @@ public class VehicleControl : MonoBehaviour
                 break;
         }
 
-        // y is the height at or below which Update flags OutRoad. Only cars 1 to 3 set it; the
-        // others keep 0.
+        // roadHeight is the height at or below which Update flags OutRoad. Only cars 1 to 3 set it;
+        // the others keep 0.
         if (VehicleControl.car == 1)
         {
-            this.y = -0.017f;
+            this.roadHeight = -0.017f;
         }
         if (VehicleControl.car == 2)
         {
-            this.y = 0.0152f;
+            this.roadHeight = 0.0152f;
         }
         if (VehicleControl.car == 3)
         {
-            this.y = 0f;
+            this.roadHeight = 0f;
         }
 
         this.wheels = new VehicleControl.WheelData[4];
@@ -417,13 +417,12 @@ public class VehicleControl : MonoBehaviour
             forwardFriction.asymptoteSlip = 20f;
             forwardFriction.stiffness = this.stiffness;
             col.forwardFriction = forwardFriction;
-            // The same struct variable is reused for the sideways curve. Like the forward curve,
-            // it must be assigned back.
-            forwardFriction = col.sidewaysFriction;
-            forwardFriction.asymptoteValue = 10000f;
-            forwardFriction.asymptoteSlip = 2f;
-            forwardFriction.stiffness = this.stiffness;
-            col.sidewaysFriction = forwardFriction;
+            // Like the forward curve, the sideways curve is a struct copy that must be assigned back.
+            WheelFrictionCurve sidewaysFriction = col.sidewaysFriction;
+            sidewaysFriction.asymptoteValue = 10000f;
+            sidewaysFriction.asymptoteSlip = 2f;
+            sidewaysFriction.stiffness = this.stiffness;
+            col.sidewaysFriction = sidewaysFriction;
         }
         this.audioSource = (AudioSource)base.GetComponent(typeof(AudioSource));
     }
@@ -431,7 +430,7 @@ public class VehicleControl : MonoBehaviour
     private void Update()
     {
         VehicleControl.OutRoad = false;
-        if (base.transform.position.y <= this.y)
+        if (base.transform.position.y <= this.roadHeight)
         {
             VehicleControl.OutRoad = true;
         }
@@ -650,61 +649,61 @@ public class VehicleControl : MonoBehaviour
         }
         // More than 120° apart, the shorter way round the 0/360 seam, the car is moving backwards.
         // Drift is re-tested against the reversed heading, with its own thresholds of 20°/75 km/h,
-        // 17°/120 km/h and 35°/35 km/h. For example, heading 30 gives direct = 210.
+        // 17°/120 km/h and 35°/35 km/h. For example, heading 30 gives reversedHeading = 210.
         if (Mathf.Abs(moveAngle - base.transform.eulerAngles.y) > 120f && Mathf.Abs(moveAngle - base.transform.eulerAngles.y) < 240f)
         {
             Drift.dr = false;
             if (base.transform.eulerAngles.y >= 180f)
             {
-                this.direct = base.transform.eulerAngles.y - 180f;
+                this.reversedHeading = base.transform.eulerAngles.y - 180f;
             }
             if (base.transform.eulerAngles.y < 180f)
             {
-                this.direct = base.transform.eulerAngles.y + 180f;
+                this.reversedHeading = base.transform.eulerAngles.y + 180f;
             }
-            if (Mathf.Abs(moveAngle - this.direct) < 180f)
+            if (Mathf.Abs(moveAngle - this.reversedHeading) < 180f)
             {
-                if (Mathf.Abs(moveAngle - this.direct) > 20f && VehicleControl.speed > 75f)
+                if (Mathf.Abs(moveAngle - this.reversedHeading) > 20f && VehicleControl.speed > 75f)
                 {
                     Drift.dr = true;
                 }
-                if (Mathf.Abs(moveAngle - this.direct) > 17f && VehicleControl.speed > 120f)
+                if (Mathf.Abs(moveAngle - this.reversedHeading) > 17f && VehicleControl.speed > 120f)
                 {
                     Drift.dr = true;
                 }
-                if (Mathf.Abs(moveAngle - this.direct) > 35f && VehicleControl.speed > 35f)
+                if (Mathf.Abs(moveAngle - this.reversedHeading) > 35f && VehicleControl.speed > 35f)
                 {
                     Drift.dr = true;
                 }
             }
-            if (Mathf.Abs(moveAngle - this.direct) >= 180f)
+            if (Mathf.Abs(moveAngle - this.reversedHeading) >= 180f)
             {
-                if (this.direct > 340f)
+                if (this.reversedHeading > 340f)
                 {
-                    if (Mathf.Abs(moveAngle - (this.direct - 360f)) > 20f && VehicleControl.speed > 75f)
+                    if (Mathf.Abs(moveAngle - (this.reversedHeading - 360f)) > 20f && VehicleControl.speed > 75f)
                     {
                         Drift.dr = true;
                     }
-                    if (Mathf.Abs(moveAngle - (this.direct - 360f)) > 17f && VehicleControl.speed > 120f)
+                    if (Mathf.Abs(moveAngle - (this.reversedHeading - 360f)) > 17f && VehicleControl.speed > 120f)
                     {
                         Drift.dr = true;
                     }
-                    if (Mathf.Abs(moveAngle - (this.direct - 360f)) > 35f && VehicleControl.speed > 35f)
+                    if (Mathf.Abs(moveAngle - (this.reversedHeading - 360f)) > 35f && VehicleControl.speed > 35f)
                     {
                         Drift.dr = true;
                     }
                 }
                 if (moveAngle > 340f)
                 {
-                    if (Mathf.Abs(moveAngle - 360f - this.direct) > 20f && VehicleControl.speed > 75f)
+                    if (Mathf.Abs(moveAngle - 360f - this.reversedHeading) > 20f && VehicleControl.speed > 75f)
                     {
                         Drift.dr = true;
                     }
-                    if (Mathf.Abs(moveAngle - 360f - this.direct) > 17f && VehicleControl.speed > 120f)
+                    if (Mathf.Abs(moveAngle - 360f - this.reversedHeading) > 17f && VehicleControl.speed > 120f)
                     {
                         Drift.dr = true;
                     }
-                    if (Mathf.Abs(moveAngle - 360f - this.direct) > 35f && VehicleControl.speed > 35f)
+                    if (Mathf.Abs(moveAngle - 360f - this.reversedHeading) > 35f && VehicleControl.speed > 35f)
                     {
                         Drift.dr = true;
                     }
@@ -832,10 +831,10 @@ public class VehicleControl : MonoBehaviour
             }
             if (VehicleControl.sw == 1)
             {
-                Vector3 position2 = handbrake.transform.position;
-                position2.x = 0.74f;
-                position2.y = 0.65f;
-                handbrake.transform.position = position2;
+                Vector3 position = handbrake.transform.position;
+                position.x = 0.74f;
+                position.y = 0.65f;
+                handbrake.transform.position = position;
                 // When the wheel is not being held, Button.angle returns toward 0 by 4.5 per step
                 // and is clamped so it never passes 0.
                 if (!Button.move || !Button.moveT)
@@ -864,10 +863,10 @@ public class VehicleControl : MonoBehaviour
 
             if (VehicleControl.sw == 2)
             {
-                Vector3 position3 = handbrake.transform.position;
-                position3.x = 0.74f;
-                position3.y = 0.65f;
-                handbrake.transform.position = position3;
+                Vector3 position = handbrake.transform.position;
+                position.x = 0.74f;
+                position.y = 0.65f;
+                handbrake.transform.position = position;
                 // Arrow mode. Steer moves 0.03 per step, so full lock takes about 34 steps. On
                 // release it returns toward 0 at the same rate. With both buttons held, the
                 // changes cancel.
@@ -916,12 +915,12 @@ public class VehicleControl : MonoBehaviour
             }
 
             VehicleControl.stopLight = false;
-            this.brake2 = false;
+            this.brakeButtonPressed = false;
             // The net effect of the brake button is accel = -0.5. Negative input brakes all four
             // wheels below and also turns on the stop light.
             if (this.brakeBut.IsPressed())
             {
-                this.brake2 = true;
+                this.brakeButtonPressed = true;
                 VehicleControl.stopLight = true;
                 VehicleControl.accel = -1f;
 
@@ -1057,13 +1056,13 @@ public class VehicleControl : MonoBehaviour
                 {
                     if (VehicleControl.brake && VehicleControl.accel > 0f)
                     {
-                        // brackF tracks braking intensity. Above 3 it triggers the rear skid
+                        // brakeIntensity rises while braking. Above 3 it triggers the rear skid
                         // effects.
-                        this.brackF = Mathf.Lerp(this.brackF, 10f, VehicleControl.accel * Time.deltaTime);
+                        this.brakeIntensity = Mathf.Lerp(this.brakeIntensity, 10f, VehicleControl.accel * Time.deltaTime);
                     }
                     else
                     {
-                        this.brackF = Mathf.Lerp(this.brackF, 5f, 0.2f * Time.deltaTime);
+                        this.brakeIntensity = Mathf.Lerp(this.brakeIntensity, 5f, 0.2f * Time.deltaTime);
                     }
                     this.wantedRPM = 0f;
                     col.brakeTorque = this.brakeTorque;
@@ -1076,8 +1075,8 @@ public class VehicleControl : MonoBehaviour
                 // Coasting with no input applies 200 brake torque as drag. With throttle, the
                 // torque is 1.
                 col.brakeTorque = ((VehicleControl.accel != 0f) ? (col.brakeTorque = 1f) : (col.brakeTorque = 200f));
-                // brackF eases toward 0 when stopped, 3 up to 20 km/h, and 1 above that.
-                this.brackF = ((VehicleControl.speed <= 1f) ? (this.brackF = Mathf.Lerp(this.brackF, 0f, 0.01f)) : ((VehicleControl.speed <= 20f) ? (this.brackF = Mathf.Lerp(this.brackF, 3f, 0.01f)) : (this.brackF = Mathf.Lerp(this.brackF, 1f, 0.01f))));
+                // brakeIntensity eases toward 0 when stopped, 3 up to 20 km/h, and 1 above that.
+                this.brakeIntensity = ((VehicleControl.speed <= 1f) ? (this.brakeIntensity = Mathf.Lerp(this.brakeIntensity, 0f, 0.01f)) : ((VehicleControl.speed <= 20f) ? (this.brakeIntensity = Mathf.Lerp(this.brakeIntensity, 3f, 0.01f)) : (this.brakeIntensity = Mathf.Lerp(this.brakeIntensity, 1f, 0.01f))));
                 this.curRotation = wheelData.rotation;
             }
             // The handbrake puts 3000 brake torque on the front wheels, overriding any value set
@@ -1097,34 +1096,34 @@ public class VehicleControl : MonoBehaviour
             }
             forwardFriction.stiffness = this.stiffness;
             col.forwardFriction = forwardFriction;
-            forwardFriction = col.sidewaysFriction;
+            WheelFrictionCurve sidewaysFriction = col.sidewaysFriction;
             if (!this.hBrake)
             {
                 // Rear wheels take the B pair and front wheels the F pair. The handbrake
                 // adjustments were already folded into these values above.
                 if (wheelData == this.wheels[2] || wheelData == this.wheels[3])
                 {
-                    forwardFriction.asymptoteValue = this.asymptoteB;
-                    forwardFriction.extremumValue = this.extremumB;
+                    sidewaysFriction.asymptoteValue = this.asymptoteB;
+                    sidewaysFriction.extremumValue = this.extremumB;
                 }
                 if (wheelData == this.wheels[0] || wheelData == this.wheels[1])
                 {
-                    forwardFriction.asymptoteValue = this.asymptoteF;
-                    forwardFriction.extremumValue = this.extremumF;
+                    sidewaysFriction.asymptoteValue = this.asymptoteF;
+                    sidewaysFriction.extremumValue = this.extremumF;
                 }
             }
             if (this.hBrake && (wheelData == this.wheels[2] || wheelData == this.wheels[3]))
             {
-                forwardFriction.asymptoteValue = this.asymptoteB;
-                forwardFriction.extremumValue = this.extremumB;
+                sidewaysFriction.asymptoteValue = this.asymptoteB;
+                sidewaysFriction.extremumValue = this.extremumB;
             }
             if (this.hBrake && (wheelData == this.wheels[0] || wheelData == this.wheels[1]))
             {
-                forwardFriction.asymptoteValue = this.asymptoteF;
-                forwardFriction.extremumValue = this.extremumF;
+                sidewaysFriction.asymptoteValue = this.asymptoteF;
+                sidewaysFriction.extremumValue = this.extremumF;
             }
-            forwardFriction.stiffness = this.stiffness;
-            col.sidewaysFriction = forwardFriction;
+            sidewaysFriction.stiffness = this.stiffness;
+            col.sidewaysFriction = sidewaysFriction;
             // Visual spin per step is rpm × 360/60 × dt. For example, 600 rpm at 0.02 s gives 72°.
             // Repeat keeps the angle in 0..360.
             wheelData.rotation = Mathf.Repeat(wheelData.rotation + fixedDeltaTime * col.rpm * 360f / 60f, 360f);
@@ -1147,11 +1146,11 @@ public class VehicleControl : MonoBehaviour
                     }
                     ParticleEmitter emitter = this.Particle[wheelIndex].GetComponent<ParticleEmitter>();
                     // Effects play when braking above 10 km/h, at full throttle below 60 km/h, or
-                    // when drifting. The inner check limits the brake-flag and brackF cases to
-                    // rear wheels.
-                    if ((VehicleControl.brake || this.brackF > 3f || VehicleControl.accel < 0f) && VehicleControl.speed > 10f || (VehicleControl.speed < 60f && VehicleControl.accel == 1f || Drift.dr))
+                    // when drifting. The inner check limits the brake-flag and brakeIntensity cases
+                    // to rear wheels.
+                    if ((VehicleControl.brake || this.brakeIntensity > 3f || VehicleControl.accel < 0f) && VehicleControl.speed > 10f || (VehicleControl.speed < 60f && VehicleControl.accel == 1f || Drift.dr))
                     {
-                        if (VehicleControl.accel < 0f || ((VehicleControl.brake || this.brackF > 3f) && (wheelData == this.wheels[2] || wheelData == this.wheels[3])) || (VehicleControl.speed < 60f && VehicleControl.accel == 1f || Drift.dr))
+                        if (VehicleControl.accel < 0f || ((VehicleControl.brake || this.brakeIntensity > 3f) && (wheelData == this.wheels[2] || wheelData == this.wheels[3])) || (VehicleControl.speed < 60f && VehicleControl.accel == 1f || Drift.dr))
                         {
                             if (!this.Particle[wheelIndex].audio.isPlaying)
                             {
