@@ -246,7 +246,7 @@ public class VehicleControl : MonoBehaviour
         // A temporary collider on the mesh gets its radius sized by Unity. The radius is copied
         // before the temporary collider is destroyed.
         wheel.transform.gameObject.AddComponent<WheelCollider>();
-        WheelCollider wheelCollider = (WheelCollider)colliderObject.AddComponent(typeof(WheelCollider));
+        WheelCollider wheelCollider = colliderObject.AddComponent<WheelCollider>();
         wheelCollider.transform.localScale = wheel.transform.localScale;
         wheelCollider.radius = wheel.transform.GetComponent<WheelCollider>().radius;
         // Destroy takes effect at the end of the frame, so the radius has to be read first.
@@ -269,7 +269,7 @@ public class VehicleControl : MonoBehaviour
     /// </summary>
     private void Start()
     {
-        this.source = (AudioSource)base.GetComponent(typeof(AudioSource));
+        this.source = base.GetComponent<AudioSource>();
         switch (VehicleControl.car)
         {
             case 1:
@@ -393,10 +393,8 @@ public class VehicleControl : MonoBehaviour
         // Rear wheels get a maxSteer of 0, so only the front wheels steer.
         this.wheels[2] = this.SetWheelParams(this.wheelBR, 0f, motorBack, this.wheelBR.localPosition.y);
         this.wheels[3] = this.SetWheelParams(this.wheelBL, 0f, motorBack, this.wheelBL.localPosition.y);
-        VehicleControl.WheelData[] wheelList = this.wheels;
-        for (int i = 0; i < wheelList.Length; i++)
+        foreach (VehicleControl.WheelData wheelData in this.wheels)
         {
-            VehicleControl.WheelData wheelData = wheelList[i];
             WheelCollider col = wheelData.col;
             col.suspensionDistance = this.suspensionDistance;
             // JointSpring is a struct. The copy must be assigned back, or the change is lost.
@@ -424,7 +422,7 @@ public class VehicleControl : MonoBehaviour
             sidewaysFriction.stiffness = this.stiffness;
             col.sidewaysFriction = sidewaysFriction;
         }
-        this.audioSource = (AudioSource)base.GetComponent(typeof(AudioSource));
+        this.audioSource = base.GetComponent<AudioSource>();
     }
 
     private void Update()
@@ -805,7 +803,6 @@ public class VehicleControl : MonoBehaviour
                 this.extremumF = 20000f;
             }
         }
-        float fixedDeltaTime = Time.fixedDeltaTime;
         // Reapplied every step because shiftCentre.z is moved by throttle further down.
         base.rigidbody.centerOfMass = this.shiftCentre;
         if (this.checkForActive1 == null || this.checkForActive1.active || this.checkForActive2 == null || this.checkForActive2.active || 
@@ -949,10 +946,8 @@ public class VehicleControl : MonoBehaviour
             this.carSteer.localEulerAngles = new Vector3(0f, 0f, -this.steer * 100f);
         }
 
-        Light[] lightList = this.brakeLights;
-        for (int j = 0; j < lightList.Length; j++)
+        foreach (Light light in this.brakeLights)
         {
-            Light light = lightList[j];
             // Lights ease toward 8 when braking, on negative input, or below 1 km/h, moving 10% of
             // the gap per step.
             if (VehicleControl.brake || VehicleControl.accel < 0f || VehicleControl.speed < 1f)
@@ -1012,7 +1007,7 @@ public class VehicleControl : MonoBehaviour
         }
         else
         {
-            this.shiftCentre.z = -(VehicleControl.accel / (float)this.currentGear) / 2f;
+            this.shiftCentre.z = -(VehicleControl.accel / this.currentGear) / 2f;
         }
         // Moves 10% toward 5500 × accel each step. From 0 at full throttle this gives 550, then
         // 1045.
@@ -1021,10 +1016,8 @@ public class VehicleControl : MonoBehaviour
         int motorWheelCount = 0;
         bool grounded = false;
         int wheelIndex = 0;
-        VehicleControl.WheelData[] wheelList2 = this.wheels;
-        for (int k = 0; k < wheelList2.Length; k++)
+        foreach (VehicleControl.WheelData wheelData in this.wheels)
         {
-            VehicleControl.WheelData wheelData = wheelList2[k];
             WheelCollider col = wheelData.col;
             if (wheelData.motor)
             {
@@ -1074,9 +1067,9 @@ public class VehicleControl : MonoBehaviour
             {
                 // Coasting with no input applies 200 brake torque as drag. With throttle, the
                 // torque is 1.
-                col.brakeTorque = ((VehicleControl.accel != 0f) ? (col.brakeTorque = 1f) : (col.brakeTorque = 200f));
+                col.brakeTorque = (VehicleControl.accel != 0f) ? 1f : 200f;
                 // brakeIntensity eases toward 0 when stopped, 3 up to 20 km/h, and 1 above that.
-                this.brakeIntensity = ((VehicleControl.speed <= 1f) ? (this.brakeIntensity = Mathf.Lerp(this.brakeIntensity, 0f, 0.01f)) : ((VehicleControl.speed <= 20f) ? (this.brakeIntensity = Mathf.Lerp(this.brakeIntensity, 3f, 0.01f)) : (this.brakeIntensity = Mathf.Lerp(this.brakeIntensity, 1f, 0.01f))));
+                this.brakeIntensity = (VehicleControl.speed <= 1f) ? Mathf.Lerp(this.brakeIntensity, 0f, 0.01f) : ((VehicleControl.speed <= 20f) ? Mathf.Lerp(this.brakeIntensity, 3f, 0.01f) : Mathf.Lerp(this.brakeIntensity, 1f, 0.01f));
                 this.curRotation = wheelData.rotation;
             }
             // The handbrake puts 3000 brake torque on the front wheels, overriding any value set
@@ -1126,7 +1119,7 @@ public class VehicleControl : MonoBehaviour
             col.sidewaysFriction = sidewaysFriction;
             // Visual spin per step is rpm × 360/60 × dt. For example, 600 rpm at 0.02 s gives 72°.
             // Repeat keeps the angle in 0..360.
-            wheelData.rotation = Mathf.Repeat(wheelData.rotation + fixedDeltaTime * col.rpm * 360f / 60f, 360f);
+            wheelData.rotation = Mathf.Repeat(wheelData.rotation + Time.fixedDeltaTime * col.rpm * 360f / 60f, 360f);
             // The collider's steer angle is applied as the visual wheel's yaw.
             wheelData.transform.localRotation = Quaternion.Euler(wheelData.rotation, col.steerAngle, 0f);
             Vector3 localPosition = wheelData.transform.localPosition;
@@ -1192,7 +1185,7 @@ public class VehicleControl : MonoBehaviour
         // is.
         if (motorWheelCount > 1)
         {
-            rpmSum /= (float)motorWheelCount;
+            rpmSum /= motorWheelCount;
         }
         // Moves 5% per step toward |average wheel rpm × gear ratio|. For example, 300 rpm in first
         // (9) targets 2700. Abs keeps reverse positive.
@@ -1215,32 +1208,29 @@ public class VehicleControl : MonoBehaviour
         // Uses Accel.accel, not the local accel. The negative reverse ratio gives negative torque.
         // For example, input 1 in first at 2000 RPM gives 1 × 9 × 1.0 = 9.
         float newTorque = this.torque * this.gears[this.currentGear] * this.efficiencyTable[tableIndex];
-        VehicleControl.WheelData[] wheelList3 = this.wheels;
-        for (int l = 0; l < wheelList3.Length; l++)
+        foreach (VehicleControl.WheelData wheelData in this.wheels)
         {
-            VehicleControl.WheelData wheelData2 = wheelList3[l];
-            WheelCollider col2 = wheelData2.col;
-            if (wheelData2.motor)
+            WheelCollider col = wheelData.col;
+            if (wheelData.motor)
             {
                 // Torque is cut once a wheel spins faster than wantedRPM. Otherwise it moves 10%
                 // toward newTorque. Under the brake flag the last torque is kept.
-                if (Mathf.Abs(col2.rpm) > Mathf.Abs(this.wantedRPM))
+                if (Mathf.Abs(col.rpm) > Mathf.Abs(this.wantedRPM))
                 {
-                    col2.motorTorque = 0f;
+                    col.motorTorque = 0f;
                 }
                 else
                 {
-                    float motorTorque = col2.motorTorque;
                     if (!VehicleControl.brake)
                     {
-                        col2.motorTorque = motorTorque * 0.9f + newTorque * 0.1f;
+                        col.motorTorque = col.motorTorque * 0.9f + newTorque * 0.1f;
                     }
                 }
             }
             if (VehicleControl.brake)
             {
                 // Under the brake flag, steering eases 2% per step toward the target.
-                col2.steerAngle = Mathf.Lerp(col2.steerAngle, this.steer * wheelData2.maxSteer, 0.02f);
+                col.steerAngle = Mathf.Lerp(col.steerAngle, this.steer * wheelData.maxSteer, 0.02f);
             }
             else
             {
@@ -1248,7 +1238,7 @@ public class VehicleControl : MonoBehaviour
                 // 1..maxSteer. With the default of 40, 80 km/h gives 2, so the wheels turn at most
                 // 20°. Below 40 km/h they get the full 40°.
                 float steerFactor = Mathf.Clamp(VehicleControl.speed / base.transform.lossyScale.x / this.maxSteerAngle, 1f, this.maxSteerAngle);
-                col2.steerAngle = this.steer * (wheelData2.maxSteer / steerFactor);
+                col.steerAngle = this.steer * (wheelData.maxSteer / steerFactor);
             }
         }
         if (this.audioSource != null)
