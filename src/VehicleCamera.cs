@@ -21,7 +21,6 @@ public class VehicleCamera : MonoBehaviour
 
 	void Update()
 	{
-		var c = target.GetComponent <VehicleControl> ();
 		// Field of view widens with speed: speed 0 gives 60, speed 200 or more gives 70.
 		camera.fieldOfView = Mathf.Clamp(VehicleControl.speed/20 + 60, 60,70);
 		
@@ -97,22 +96,22 @@ public class VehicleCamera : MonoBehaviour
 		// 0/360 degrees.
 		float wantedAngle = Mathf.SmoothDampAngle(transform.eulerAngles.y,target.eulerAngles.y, ref yVelocity, smooth);
 
-		float wantedAngle2 = Mathf.SmoothDampAngle(transform.eulerAngles.x,target.eulerAngles.x, ref xVelocity, smooth);
+		float wantedPitch = Mathf.SmoothDampAngle(transform.eulerAngles.x,target.eulerAngles.x, ref xVelocity, smooth);
 		
 		Vector3 dis = target.position;
-		dis += Quaternion.Euler(wantedAngle2, wantedAngle, 0) * new Vector3(0, 0, -distance);
+		dis += Quaternion.Euler(wantedPitch, wantedAngle, 0) * new Vector3(0, 0, -distance);
 		if(switchCam == 0)
 		xAng = 20;
 		if(switchCam == 1)
 		xAng = 28;
 			transform.eulerAngles = new Vector3(xAng, wantedAngle , 0);
 	
-		Vector3 d = transform.rotation * -Vector3.forward;
+		Vector3 backward = transform.rotation * -Vector3.forward;
 	  	 // A ray is cast from a point above the car back toward the camera; if it hits the mask,
 	  	 // the camera moves in to the hit so obstacles do not hide the car.
-	  	 float adjustedDistance = AdjustLineOfSight(target.position + new Vector3(0, haight, 0), d);
+	  	 float adjustedDistance = AdjustLineOfSight(target.position + new Vector3(0, haight, 0), backward);
 			
-		transform.position = target.position + new Vector3(0, haight, 0) + d * adjustedDistance;		  
+		transform.position = target.position + new Vector3(0, haight, 0) + backward * adjustedDistance;		  
 		}
 		else
 		{
